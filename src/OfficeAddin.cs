@@ -28,8 +28,7 @@ namespace OfficeAddinSDK
         private Outlook.Inspector inspector;
 
 		/// <summary>
-		/// Each inspector whose buttons have been set up is kept here; nothing in this file adds to
-		/// or reads the list.
+		/// Each inspector whose buttons have been set up is kept here until it closes.
 		/// </summary>
 		ArrayList inspectorCollection=new ArrayList();
 
@@ -134,8 +133,8 @@ namespace OfficeAddinSDK
             object objMissing = Missing.Value;
             try
                 {
-                // When the popup already exists, its object is not stored on popUp, it is not
-                // registered again, and its sub-buttons are not initialized again.
+                // When the popup already exists, it is taken over: below, its object is stored on
+                // popUp, its sub-buttons are initialized and it is registered, as for a new one.
                 objPop = (Office.CommandBarPopup) cb.Controls[popUp.Name];
                 }
             catch
@@ -148,21 +147,21 @@ namespace OfficeAddinSDK
                 objPop.TooltipText = popUp.Tooltip;
                 // A fresh Guid as the tag gives this control a value no other control shares.
                 objPop.Tag = Guid.NewGuid().ToString();
-
-                //Now that we have the popup, we need to keep track of the object
-                //We'll add that to our object
-                popUp.CommandBarPopup = objPop;
-
-                //once we have the CommandBarPopup object we can initialize the buttons
-                //A call is made to our base class method, right now it does nothing but 
-                //this is a good place to initialize the subbuttons which will get added
-                //to the popup
-                popUp.InitializeButtons();
-
-                // It is registered only after its sub-buttons exist, so the list never holds a
-                // popup without its CommandBarPopup.
-                buttonList.Add(popUp);
                 }
+
+            //Now that we have the popup, we need to keep track of the object
+            //We'll add that to our object
+            popUp.CommandBarPopup = objPop;
+
+            //once we have the CommandBarPopup object we can initialize the buttons
+            //A call is made to our base class method, right now it does nothing but 
+            //this is a good place to initialize the subbuttons which will get added
+            //to the popup
+            popUp.InitializeButtons();
+
+            // It is registered only after its sub-buttons exist, so the list never holds a
+            // popup without its CommandBarPopup.
+            buttonList.Add(popUp);
             }
 
         protected void AddComboBox(OfficeComboBox combobox)
@@ -231,8 +230,9 @@ namespace OfficeAddinSDK
             }
 
 		
-		private void OnInspectorClose()
+		private void OnInspectorClose(Outlook.Inspector closedInspector)
 			{
+			inspectorCollection.Remove(closedInspector);
 			}
         }
     }

@@ -24,8 +24,7 @@ namespace OfficeAddinSDK
                         OfficeAddin officeAddin):base(buttonName,buttonTooltip,officeAddin)
             {
             this.ComboStyle=msoComboStyle;
-            // This is the same control type a popup button uses, not msoControlComboBox.
-            this.ButtonType=MsoControlType.msoControlButtonPopup;
+            this.ButtonType=MsoControlType.msoControlComboBox;
             }
 
         #region Properties
