@@ -9,8 +9,6 @@ namespace Microsoft.Office.Core
     public enum MsoControlType
         {
         msoControlButton = 1,
-        msoControlEdit = 2,
-        msoControlDropdown = 3,
         msoControlComboBox = 4,
         msoControlPopup = 10,
         msoControlButtonPopup = 12,
@@ -95,8 +93,6 @@ namespace Microsoft.Office.Core
                     control = new CommandBarPopup();
                     break;
                 case MsoControlType.msoControlComboBox:
-                case MsoControlType.msoControlDropdown:
-                case MsoControlType.msoControlEdit:
                     control = new CommandBarComboBox();
                     break;
                 default:
