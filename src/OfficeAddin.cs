@@ -104,12 +104,9 @@ namespace OfficeAddinSDK
             {
             //Get the commandbarpopup object that we added to the OfficeButton object
             //when the InitializeButtons method was called
-            Office.CommandBarPopup objCmdPop;
             // This is null until AddPopupButton has created the popup, so the popup must be added
             // before its sub-buttons.
-            objCmdPop = popUpbutton.CommandBarPopup;
-
-            InternalAddButton(objCmdPop, button);
+            InternalAddButton(popUpbutton.CommandBarPopup, button);
             }
 
         public void AddPopupButton(OfficePopupButton popUp)
