@@ -76,7 +76,7 @@ namespace OfficeAddinSDK
             }
 
         /// <summary>
-        /// To add a buttonControl, it adds to internal objOfficeButtonList object field as well.
+        /// To add a buttonControl, it adds to the buttonList field as well.
         /// </summary>
         /// <param name="button">button to be added</param>
 

@@ -100,11 +100,11 @@ namespace OfficeAddinSDK
         {
             private IEnumerator baseEnumerator;
 
-            public OfficeButtonEnumerator(OfficeButtonCollection mappings)
+            public OfficeButtonEnumerator(OfficeButtonCollection collection)
             {
                 // Goes through the IEnumerable cast to reach the base list enumerator; calling
                 // this.GetEnumerator() here would only return another wrapper.
-                this.baseEnumerator = ((IEnumerable)mappings).GetEnumerator();
+                this.baseEnumerator = ((IEnumerable)collection).GetEnumerator();
             }
 
             public OfficeButtonControl Current { get { return ((OfficeButtonControl)baseEnumerator.Current); } }

@@ -30,7 +30,7 @@ namespace OfficeAddinSDK
         //The base class keeps a reference to OfficeAddin class
         // from that reference we have the commandbars on which 
         // we can add buttons
-        //OfficeButton objects are kept in a collection of OfficeButtonList
+        //OfficeButton objects are kept in the OfficeButtonCollection ButtonList
         protected readonly OfficeAddin officeAddin;
 
         public OfficeButtonControl(string buttonName, string buttonTooltip, OfficeAddin officeAddin)
